@@ -529,6 +529,8 @@ namespace UPTX
         [NonSerialized]
         private EventHandler _notifyUpdateUI;
 
+        public object SyncRoot => ((System.Collections.ICollection)this).SyncRoot;
+
         /// <summary>
         /// Prüft ob eine Variable mit diesem Namen innerhalb der Bibliothek vorhanden ist.
         /// </summary>

@@ -584,7 +584,32 @@ namespace UPTX
         /// <returns></returns>
         protected virtual bool exportToUVDX(Stream stream)
         {
-            return false;
+            try
+            {
+                When = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
+                Who = Environment.UserName;
+                var doc = new XmlDocument();
+                var root = doc.AppendChild(doc.CreateElement("dovarlib")) as XmlElement;
+                root.SetAttribute("modified", When);
+                root.SetAttribute("user", Who);
+                root.SetAttribute("userVersion", UserVersion ?? "");
+                root.SetAttribute("comment", Comment ?? "");
+                var doaxcomplist = root.AppendChild(doc.CreateElement("doaxcomplist"));
+                foreach (DOVar var in _vars)
+                {
+                    var doNode = doaxcomplist.AppendChild(doc.CreateElement("do")) as XmlElement;
+                    doNode.SetAttribute("dovar", var.DOVarName);
+                    doNode.SetAttribute("doname", var.DOName ?? "");
+                    doNode.SetAttribute("dotype", ((uint)var.DOType).ToString());
+                    if (var.DONr != null) doNode.SetAttribute("donr", var.DONr.ToString());
+                }
+                doc.Save(stream);
+                return true;
+            }
+            catch (Exception)
+            {
+                return false;
+            }
         }
 
         #endregion

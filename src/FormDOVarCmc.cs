@@ -785,7 +785,7 @@ namespace UPTX
 
         private void contextChangeRef_Click(object sender, EventArgs e)
         {
-            if (SciPathOperator.InteractiveReplace(new List<ISciPathReferenceObject>() { _varHandler }, _imageProvider, _msg)) _varHandler.RefLoader.SetModified();
+            if (SciPathOperator.InteractiveReplace(new List<ILorvaraPathReferenceObject>() { _varHandler }, _imageProvider, _msg)) _varHandler.RefLoader.SetModified();
         }
 
         private void contextEditRef_Click(object sender, EventArgs e)
@@ -1162,10 +1162,10 @@ namespace UPTX
             foreach (VerifyResult msg in msgs)
             {
                 DataGridViewColumn dataColumn = null;
-                if (msg.Code == VerifyCode.DOVarName) dataColumn = cVar;
-                else if (msg.Code == VerifyCode.DOVarType) dataColumn = cType;
-                else if (msg.Code == VerifyCode.DOVarNr) dataColumn = cNr;
-                else if (msg.Code == VerifyCode.DOVarDatName || msg.Code == VerifyCode.DOVarFaulrName) dataColumn = cName;
+                if (msg.Code == VERIFY_CODE.V2_DOVAR_NAME) dataColumn = cVar;
+                else if (msg.Code == VERIFY_CODE.V2_DOVAR_DOTYPE_MISSING_VALUE) dataColumn = cType;
+                else if (msg.Code == VERIFY_CODE.V2_DOVAR_DONR_LIMIT_RANGE) dataColumn = cNr;
+                else if (msg.Code == VERIFY_CODE.V2_DOVAR_DONAME_LIMIT || msg.Code == VERIFY_CODE.V2_DOVAR_DONAME_SPACE) dataColumn = cName;
                 if (dataColumn != null)
                 {
                     row.Cells[dataColumn.Index].ErrorText = string.Format("{0}\r\n{1}", msg.ShortDesc, msg.LongDesc);
