@@ -375,6 +375,7 @@ namespace UPTX
                 // failure.
                 if (vars.Count > 0)
                 {
+                    _sourcePath = path;
                     return importList(vars, link);
                 }
                 else
@@ -445,7 +446,7 @@ namespace UPTX
         /// <returns>TrueたSuccess</returns>
         private bool exportUVDX(string fileName)
         {
-            if (FileHandling.CanWriteFile(fileName))
+            if (canWiriteFile(fileName) && FileHandling.CanWriteFile(fileName))
             {
                 // Import and export both use the same fixed temp folder. It is wiped before and
                 // after use, so two such operations must not run at the same time.
