@@ -557,6 +557,7 @@ namespace UPTX
             this.txRef.ForeColor = System.Drawing.SystemColors.WindowText;
             this.txRef.Name = "txRef";
             this.txRef.ReadOnly = true;
+            this.txRef.MouseEnter += new System.EventHandler(this.txRef_MouseEnter);
             // 
             // pSplitDir
             // 

@@ -702,6 +702,7 @@ namespace UPTX
         private void contextRefresh_Click(object sender, EventArgs e)
         {
             _varHandler.ReloadRef(true);
+            updateUI();
         }
 
         private void contextEdit_Click(object sender, EventArgs e)

@@ -388,9 +388,16 @@ namespace UPTX
             _fsw.EnableRaisingEvents = true;
         }
 
+        /// <summary>
+        /// A file that cannot be read or is refused gets the missing-file marker, like a vanished
+        /// file, so the form shows the "no access" panel instead of the old variables.
+        /// </summary>
         private void _uzContentHandler_Abort(object sender, EventArgs e)
         {
-
+            CurrentFileEntry.USize = 0;
+            CurrentFileEntry.LWrite = System.DateTime.MinValue;
+            this.VarLib.Clear();
+            this.SetModified();
         }
 
         #endregion

@@ -31,7 +31,7 @@ namespace UPRes
         public static string DOList => "DO-Variablenliste";
         public static string MruOpenFileNotExistsFormat(string path) => string.Format("Die Datei '{0}' existiert nicht mehr. Aus der Liste der zuletzt geöffneten Dateien entfernen?", path);
         public static string DOVarToName => "Den DO-Namen aller Variablen auf den Variablennamen setzen?";
-        public static string DOVarListExistsImport => "Die Liste enthält bereits DO-Variablen. Die importierten Variablen werden hinzugefügt.";
+        public static string DOVarListExistsImport => "Die Liste enthält bereits DO-Variablen. Sie werden durch die importierten Variablen ersetzt.";
         public static string DOVarLink => "DO-Variablenliste verknüpfen";
         public static string DOVarOpenImportUVDXFilter => "DO-Variablen gepackt (*.uvdx)|*.uvdx";
         public static string DOVarOpenImportUVDFilter => "DO-Variablen (*.uvd)|*.uvd";

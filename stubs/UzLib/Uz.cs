@@ -37,17 +37,6 @@ namespace UzLib.Uz
             RelPath = relPath;
         }
 
-        public override bool Equals(object obj)
-        {
-            FileEntry other = obj as FileEntry;
-            return other != null && string.Equals(FullName, other.FullName, StringComparison.OrdinalIgnoreCase);
-        }
-
-        public override int GetHashCode()
-        {
-            return StringComparer.OrdinalIgnoreCase.GetHashCode(FullName ?? "");
-        }
-
         public override string ToString()
         {
             return FullName;
