@@ -278,6 +278,11 @@ namespace UPTX
                 }
             }
             InitializeComponent();
+            IContextEdit edit = this;
+            menuEditCut.Click += delegate { if (edit.CanCut) edit.Cut(); };
+            menuEditCopy.Click += delegate { if (edit.CanCopy) edit.Copy(); };
+            menuEditPaste.Click += delegate { if (edit.CanPaste) edit.Paste(); };
+            menuEditDel.Click += delegate { if (edit.CanDelete) edit.Delete(); };
 
             _doChanges = new List<DOVarObject>();
 
@@ -562,11 +567,12 @@ namespace UPTX
                     if (VarHandler.IsRef && VarHandler.EditMode) _refEditModified = true;
                     pastedVars.Add(var);
                 }
+                updateUI();
                 selectVars(pastedVars);
             }
             else if (dataObj.GetDataPresent(DataFormats.Text))
             {
-                string text = dataObj.GetData(DataFormats.Text) as string;
+                string text = (dataObj.GetData(DataFormats.Text) as string)?.Replace("\r\n", "\n").Replace("\n", "\r\n");
                 if (text != null)
                 {
                     int rowCopySelected = -1, rowCopyIndex = 0, colCopySelected = -1, colCopyIndex = 0;
@@ -872,6 +878,7 @@ namespace UPTX
                 if (!row.IsNewRow && row.Tag != null)
                     _varHandler.VarLib.Vars.Add(row.Tag as DOVar);
             }
+            _varHandler.VarLib.SetModified();
             updateVarView();
         }
 
@@ -1134,6 +1141,7 @@ namespace UPTX
                 _varHandler.VarLib.Vars.Insert(firstIndex, tmpVar);
             }
             if (dgVars.SortedColumn != null) dgVars.SortedColumn.HeaderCell.SortGlyphDirection = SortOrder.None;
+            _varHandler.VarLib.SetModified();
             updateVarView();
         }
 

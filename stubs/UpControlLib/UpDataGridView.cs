@@ -1,6 +1,7 @@
 // Stand-in for the maker's library UpControlLib, which cannot be had: the grid that shows row adapters.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace UpControlLib
@@ -14,6 +15,13 @@ namespace UpControlLib
         /// <summary>Shows one row per adapter in list order, reusing the rows the grid already has.</summary>
         public void UpdateRows(List<IDataGridViewRowAdapter> adapters)
         {
+            // Selected rows and the current cell stay with their adapters when these change places (Up,
+            // Down); the rows are selected again in their old order, as SelectedRows lists the last one first.
+            List<DataGridViewRow> selected = SelectedRows.Cast<DataGridViewRow>().ToList();
+            List<object> tags = selected.Select(r => r.Tag).Reverse().ToList();
+            bool moved = selected.Any(r => r.Tag is IDataGridViewRowAdapter a && adapters.Contains(a) && adapters.IndexOf(a) != r.Index);
+            object currentTag = CurrentCell?.OwningRow.Tag;
+            int currentColumn = CurrentCell?.ColumnIndex ?? 0;
             fill(() =>
             {
                 int dataRows = Rows.Count - (NewRowIndex >= 0 ? 1 : 0);
@@ -32,6 +40,15 @@ namespace UpControlLib
                     fillRow(row, adapters[i]);
                 }
             });
+            if (!moved) return;
+            int current = adapters.IndexOf(currentTag as IDataGridViewRowAdapter);
+            if (current >= 0) CurrentCell = this[currentColumn, current];
+            ClearSelection();
+            foreach (object tag in tags)
+            {
+                int i = adapters.IndexOf(tag as IDataGridViewRowAdapter);
+                if (i >= 0) Rows[i].Selected = true;
+            }
         }
 
         public void UpdateRows()
