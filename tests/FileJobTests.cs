@@ -168,8 +168,10 @@ namespace UPTX.Tests
             UMru.MruAdd(Properties.Settings.Default, Properties.Settings.Default.MruOpen, gone);
             UMru.MruAdd(Properties.Settings.Default, Properties.Settings.Default.MruOpen, path);
             var mru = _form.Item<ToolStripMenuItem>("menuFileMru");
-            _form.Item<ToolStripMenuItem>("menuFile").ShowDropDown();
+            var menuFile = _form.Item<ToolStripMenuItem>("menuFile");
+            menuFile.ShowDropDown();
             Application.DoEvents();
+            menuFile.HideDropDown();
             Assert.Equal(2, mru.DropDownItems.Count);
             mru.DropDownItems[0].PerformClick();
             Assert.Equal(new[] { "alpha", "beta" }, Names);
