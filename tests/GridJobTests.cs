@@ -1,5 +1,4 @@
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using UpControlLib;
 using UPRes;
@@ -33,8 +32,7 @@ namespace UPTX.Tests
         {
             Grid.Focus();
             context_Opened(null, null);
-            ((ToolStripItem)typeof(FormDOVar).GetField(item, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(this)).PerformClick();
-            Application.DoEvents();
+            this.Press(item);
         }
 
         /// <summary>Types a text into a cell and leaves it, as a user does.</summary>

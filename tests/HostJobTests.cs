@@ -33,7 +33,7 @@ namespace UPTX.Tests
             return ((ToolTip)typeof(FormDOVar).GetField("toolTip", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(this)).GetToolTip(txRef);
         }
         public void RaiseActivated() => OnActivated(EventArgs.Empty);
-        public void Press(string item) => ((ToolStripItem)typeof(FormDOVar).GetField(item, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(this)).PerformClick();
+        public void Press(string item) => Ui.Press(this, item);
         /// <summary>What Import does once its file dialog has given the file.</summary>
         public void Import(string file) => typeof(FormDOVar).GetMethod("openOrImport", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(this, new object[] { file });
     }
