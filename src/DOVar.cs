@@ -248,13 +248,11 @@ namespace UPTX
                 if (changes)
                 {
                     Name = var.Name;
+                    // DOType is assigned before DONr, so its setter cannot replace the copied number.
+                    DOType = var.DOType;
                     DONr = var.DONr;
                     DOName = var.DOName;
                     DODesc = var.DODesc;
-                    // DOType is assigned last, so its setter can replace the DONr copied above;
-                    // for a source with type <= 9 the copied number becomes 1, and for a higher
-                    // type a copied 1 becomes null.
-                    DOType = var.DOType;
                     SetModified();
                 }
                 return changes;
@@ -629,12 +627,12 @@ namespace UPTX
             public int Compare(DOVar x, DOVar y)
             {
                 // The result is the difference of the numbers, for example 5 and 3 give 2, not 1.
-                // If either number is null, .Value throws InvalidOperationException; null x also
+                // A missing number counts as 0, as in the file, so such variables sort first; null x
                 // throws.
                 if (x.Equals(y))
                     return 0;
                 int? ix = x.DONr, iy = y.DONr;
-                return (ix - iy).Value;
+                return (ix ?? 0) - (iy ?? 0);
             }
         }
     }

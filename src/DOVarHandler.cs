@@ -158,7 +158,7 @@ namespace UPTX
         /// <param name="fileName">ファイル名</param>
         public bool ExportUVD(string fileName)
         {
-            return _varLib.ExportFile(fileName);
+            return VarLib.ExportFile(fileName);
         }
 
         /// <summary>

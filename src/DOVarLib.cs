@@ -202,9 +202,9 @@ namespace UPTX
                 xtw.WriteEndDocument();
                 return true;
             }
-            catch
+            catch (Exception exp)
             {
-                return false;
+                return _msg.ExceptionExHandler(exp.Message, exp);
             }
         }
         #endregion
@@ -251,17 +251,21 @@ namespace UPTX
             uint counter = 0;
             // Adds a counter suffix until the name is free. For example, if "dovar" and "dovar_1"
             // are both taken, the result is "dovar_2".
-            while (_vars.ContainsVar(name) && counter++ < uint.MaxValue)
-            {
-                name = body + counter.ToString("_#");
-            }
             // Names over 24 characters are cut back to 24 by removing the characters just before
             // the last one, so the last character stays. A 26-character name loses characters 23
-            // and 24. The shortened name is not checked for uniqueness again.
-            if (name.Length > 24)
+            // and 24. The shortened name is the one checked for uniqueness.
+            do
             {
-                name = name.Remove(name.Length - 1 - (name.Length - 24), name.Length - 24);
+                if (counter > 0)
+                {
+                    name = body + counter.ToString("_#");
+                }
+                if (name.Length > 24)
+                {
+                    name = name.Remove(name.Length - 1 - (name.Length - 24), name.Length - 24);
+                }
             }
+            while (_vars.ContainsVar(name) && counter++ < uint.MaxValue);
             return name;
         }
 
@@ -338,12 +342,6 @@ namespace UPTX
                     {
                         return false;
                     }
-                    // When linking, the library is emptied only after the version checks pass, so
-                    // a cancelled load leaves the current variables in place.
-                    if (link)
-                    {
-                        Clear();
-                    }
                     DOVar.ConvertDOType(doc);
                     foreach (XmlElement var in doc.DocumentElement.SelectNodes("dovar"))
                     {
@@ -369,6 +367,12 @@ namespace UPTX
                             }
                         }
                         vars.Add(dovar);
+                    }
+                    // When linking, the library is emptied only after the version and name checks
+                    // pass, so a cancelled or refused load leaves the current variables in place.
+                    if (link)
+                    {
+                        Clear();
                     }
                 }
                 // A file with no variables, or with no root element, is reported and counts as a
@@ -534,9 +538,6 @@ namespace UPTX
         {
             try
             {
-                // Importing an archive replaces the library's contents. It does not merge with
-                // what is already there.
-                this.Clear();
                 using (UpCursor.WaitCursor)
                 {
                     uint val;
@@ -545,13 +546,17 @@ namespace UPTX
                     doc.PreserveWhitespace = false;
                     doc.Load(stream);
                     var doaxcomplist = doc.SelectSingleNode("//doaxcomplist");
+                    var doNodes = doaxcomplist.SelectNodes("do");
+                    // Importing an archive replaces the library's contents. It does not merge with
+                    // what is already there; a file that cannot be read leaves them in place.
+                    this.Clear();
 
                     When = doc.DocumentElement.GetAttribute("modified");
                     Who = doc.DocumentElement.GetAttribute("user");
                     UserVersion = doc.DocumentElement.GetAttribute("userVersion");
                     Comment = doc.DocumentElement.GetAttribute("comment");
 
-                    foreach (XmlElement doNode in doaxcomplist.SelectNodes("do"))
+                    foreach (XmlElement doNode in doNodes)
                     {
                         DOVar var = null;
                         var = new DOVar();
@@ -572,9 +577,9 @@ namespace UPTX
                 }
                 return true;
             }
-            catch (Exception)
+            catch (Exception exp)
             {
-                return false;
+                return _msg.ExceptionExHandler(Strings.InvalideFile, exp);
             }
         }
 
@@ -607,9 +612,9 @@ namespace UPTX
                 doc.Save(stream);
                 return true;
             }
-            catch (Exception)
+            catch (Exception exp)
             {
-                return false;
+                return _msg.ExceptionExHandler(exp.Message, exp);
             }
         }
 
@@ -671,6 +676,7 @@ namespace UPTX
                         {
                             var.Name = string.Format("{0}_{1}", name, no++);
                         }
+                        add = true;
                     }
                 }
                 else

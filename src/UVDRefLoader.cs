@@ -266,7 +266,7 @@ namespace UPTX
 
             // The watcher is off during the write so our own export is not taken as an outside
             // change and reloaded.
-            this._fsw.EnableRaisingEvents = false;
+            this.fsw.EnableRaisingEvents = false;
 
             // The lock must be released before exporting, because the lock blocks writing. It is
             // taken again afterwards whether or not the export succeeded.
@@ -280,7 +280,7 @@ namespace UPTX
 
             this.uzEntryContentHandler.Lock(this._fentry);
 
-            this._fsw.EnableRaisingEvents = true;
+            this.fsw.EnableRaisingEvents = Directory.Exists(this.fsw.Path);
 
             return res;
         }
@@ -296,6 +296,11 @@ namespace UPTX
             if (this._fentry != null)
             {
                 fsw.EnableRaisingEvents = false;
+                // Detached from the shared watcher; the next load attaches again through fsw.
+                _fsw.Changed -= new FileSystemEventHandler(_fsw_Changed);
+                _fsw.Deleted -= new FileSystemEventHandler(_fsw_Changed);
+                _fsw.Renamed -= new RenamedEventHandler(_fsw_Changed);
+                _fsw = null;
                 this.CurrentFileEntry = null;
                 this._varLib.Clear();
                 this._isUVDX = false;
@@ -384,8 +389,8 @@ namespace UPTX
             this._loadingComplete = true;
 
             // The watcher stays off from BeginLoad or the Load event until here, so the import
-            // above cannot retrigger itself.
-            _fsw.EnableRaisingEvents = true;
+            // above cannot retrigger itself. A watcher on a missing folder cannot be enabled.
+            fsw.EnableRaisingEvents = Directory.Exists(fsw.Path);
         }
 
         /// <summary>

@@ -183,6 +183,52 @@ namespace UPTX.Tests
         }
 
         [Fact]
+        public void Export_WhileLinked_WritesTheLinkedVariables()
+        {
+            handler.LinkUVD(Uvd("l1", "l2"), false);
+            Until(() => handler.VarLib.Vars.Count == 2);
+            string copy = TestMsg.TempFile(".uvdx");
+            Assert.True(handler.ExportUVD(copy));
+            var other = new DOVarHandler(UzEntryFactory.Instance);
+            Assert.True(other.ImportUVD(copy));
+            Assert.Equal(new[] { "l1", "l2" }, other.VarLib.Vars.Select(v => v.Name));
+        }
+
+        [Fact]
+        public void Show_AfterTheFolderOfAnotherLinkIsGone_EndsWithoutError()
+        {
+            handler.LinkUVD(Uvd("l1"), false);
+            Until(() => handler.VarLib.Vars.Count == 1);
+            string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "dovartest_" + Guid.NewGuid().ToString("N"))).FullName;
+            var other = new DOVarHandler(UzEntryFactory.Instance);
+            other.LinkUVD(Uvd("o1"), false);
+            Until(() => other.VarLib.Vars.Count == 1);
+            other.RefLoader.Unload(); // the shared watcher is off now
+            int aborted = 0, ended = 0;
+            other.NotifyUpdateUI += delegate { aborted++; };
+            other.LinkUVD(Path.Combine(dir, "gone.uvd"), false);
+            Until(() => aborted > 0);
+            Directory.Delete(dir);
+            handler.NotifyUpdateUI += delegate { ended++; };
+            handler.RefLoader.BeginLoad(handler.RefFileEntry, false);
+            Until(() => ended >= 2 && handler.RefLoader.LoadingOk);
+            Thread.Sleep(200);
+            other.RefLoader.Unload();
+            Assert.Empty(msg.Shown);
+        }
+
+        [Fact]
+        public void Save_BeforeAnyLoad_WritesTheLinkedFile()
+        {
+            string path = Uvd("l1");
+            handler.RefFileEntry = UzEntryFactory.Instance.CreateFileEntry(path) as FileEntry;
+            handler.RefLoader.EditMode = true;
+            handler.AddVar(new DOVar("s1") { DOType = DOTYPE.CU });
+            Assert.True(handler.RefLoader.Save());
+            Assert.Contains("\"s1\"", File.ReadAllText(path));
+        }
+
+        [Fact]
         public void H4_RemoveLink_GivesTheHostsOwnListBack()
         {
             using (var form = new HostForm(handler))

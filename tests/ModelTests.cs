@@ -82,6 +82,26 @@ namespace UPTX.Tests
             Assert.Equal("Ultra_perf", lib.GenerateVarName(new DOVar(null, null, "Ultra perf", null)));
             Assert.Equal("dovar_1x", lib.GenerateVarName(new DOVar(null, null, "1x", null)));
             Assert.Equal("abcdefghijklmnopqrstuvwz", lib.GenerateVarName(new DOVar("abcdefghijklmnopqrstuvwxyz")));
+            handler.AddVar(new DOVar("abcdefghijklmnopqrstuvwy"));
+            Assert.Equal("abcdefghijklmnopqrstuvw1", lib.GenerateVarName(new DOVar(null, null, "abcdefghijklmnopqrstuvwxy", null)));
+        }
+
+        [Fact]
+        public void Update_CopiesTheSourcesNumberWhateverItsType()
+        {
+            var source = Var("src", DOTYPE.NX, 5, "Quelle");
+            var target = Var("dst", DOTYPE.CULINK, null, null);
+            Assert.True(target.Update(source));
+            Assert.True(target.PropsEquals(source));
+            Assert.Equal((ushort?)5, target.DONr);
+        }
+
+        [Fact]
+        public void DONrComparer_SortsVariablesWithoutNumberFirst()
+        {
+            var list = new DOVarList { Var("a1", DOTYPE.NCU, 7, null), Var("b1", DOTYPE.CULINK, null, null), Var("c1", DOTYPE.NCU, 3, null) };
+            list.Sort(new DOVarList.DONrComparer());
+            Assert.Equal(new[] { "b1", "c1", "a1" }, list.Select(v => v.Name));
         }
 
         [Fact]
@@ -118,15 +138,23 @@ namespace UPTX.Tests
         }
 
         [Theory]
-        [InlineData("<dovar type=\"1\" nr=\"1\"/>")]
-        [InlineData("<dovar var=\"a1\" type=\"1\" nr=\"1\"/><dovar var=\"A1\" type=\"2\" nr=\"2\"/>")]
-        public void ImportLink_RefusesMissingOrRepeatedNames(string vars)
+        [InlineData(".uvd", "<dovar type=\"1\" nr=\"1\"/>")]
+        [InlineData(".uvd", "<dovar var=\"a1\" type=\"1\" nr=\"1\"/><dovar var=\"A1\" type=\"2\" nr=\"2\"/>")]
+        [InlineData(".uvdx", "<dovarlib/>")]
+        public void ImportLink_RefusesMissingOrRepeatedNamesOrNoList_KeepsTheVariables(string ext, string vars)
         {
             var msg = TestMsg.Install();
-            string path = TestMsg.TempFile(".uvd", Head + vars + "</dovars>");
+            string path = TestMsg.TempFile(ext, ext == ".uvd" ? Head + vars + "</dovars>" : null);
+            if (ext == ".uvdx")
+            {
+                string dir = Directory.CreateDirectory(path + ".d").FullName;
+                File.WriteAllText(Path.Combine(dir, "uvdx.xml"), vars);
+                Arc.LorvaraArc.PackUZ(path, dir);
+            }
             var handler = new DOVarHandler(UzEntryFactory.Instance);
+            handler.AddVar(new DOVar("keep") { DOType = DOTYPE.CU });
             Assert.False(handler.VarLib.ImportFile(path, true));
-            Assert.Empty(handler.VarLib.Vars);
+            Assert.Equal("keep", Assert.Single(handler.VarLib.Vars).Name);
             Assert.Single(msg.Shown);
         }
 
