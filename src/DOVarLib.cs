@@ -232,7 +232,7 @@ namespace UPTX
             {
                 if (var.DOName != null)
                 {
-                    body = string.Format("{0}", Regex.Replace(var.DOName, "[^0-9A-Z_]", "_", RegexOptions.IgnoreCase));
+                    body = Regex.Replace(var.DOName, "[^0-9A-Z_]", "_", RegexOptions.IgnoreCase);
                     if (!DOVar.IsValideVarName(body))
                     {
                         body = string.Format("dovar_{0}", body);
@@ -415,7 +415,7 @@ namespace UPTX
         /// <returns>TrueたらSuccess</returns>
         private bool exportUVD(string fileName)
         {
-            if (canWiriteFile(fileName))
+            if (canWriteFile(fileName))
             { 
                 XmlTextWriter xtw = null;
                 try
@@ -450,7 +450,7 @@ namespace UPTX
         /// <returns>TrueたSuccess</returns>
         private bool exportUVDX(string fileName)
         {
-            if (canWiriteFile(fileName) && FileHandling.CanWriteFile(fileName))
+            if (canWriteFile(fileName) && FileHandling.CanWriteFile(fileName))
             {
                 // Import and export both use the same fixed temp folder. It is wiped before and
                 // after use, so two such operations must not run at the same time.
@@ -558,8 +558,7 @@ namespace UPTX
 
                     foreach (XmlElement doNode in doNodes)
                     {
-                        DOVar var = null;
-                        var = new DOVar();
+                        DOVar var = new DOVar();
                         var.DOVarName = doNode.GetAttribute("dovar");
                         var.DOName = doNode.GetAttribute("doname");
                         // An unparsable dotype or donr attribute leaves that property at its
@@ -644,7 +643,6 @@ namespace UPTX
                     {
                         return false;
                     }
-                    _vars.GetVarByVarName(dovar.Name);
                 }
 
             }
@@ -717,7 +715,7 @@ namespace UPTX
         /// </summary>
         /// <param name="path">file path</param>
         /// <returns></returns>
-        private bool canWiriteFile(string path)
+        private bool canWriteFile(string path)
         {
             if (File.Exists(path))
             {
