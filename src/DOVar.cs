@@ -134,10 +134,10 @@ namespace UPTX
                 // Setting the type also adjusts the number: types 0..9 force DONr to 1, while for
                 // higher types a number of exactly 1 is cleared to null and any other number is
                 // kept. Assigning DOType after DONr therefore can overwrite the number just set.
-                if ((uint)_doType <= 9)
+                if ((uint)_doType <= (uint)DOTYPE.STORE)
                     DONr = 1;// Grundeinstellung SEV
                 else
-                    if ((int?)DONr == 1)
+                    if (DONr == 1)
                     DONr = null;// Externe - nicht IN
             }
         }
@@ -395,7 +395,7 @@ namespace UPTX
                 // number 1, mirroring CellReadOnlyStates so that colour and editability agree.
                 if (!isref)
                     cs[3].BackColor = (DOType == DOTYPE.CULINK) ? UPColors.BackReadOnly : (DOType == DOTYPE.CU || DOType == DOTYPE.NCU || DOType == DOTYPE.NX) &&
-                                                                (int?)DONr == 1 ? UPColors.BackReadOnly : UPColors.BackNormal;
+                                                                DONr == 1 ? UPColors.BackReadOnly : UPColors.BackNormal;
                 cs[3].ForeColor = (DOType == DOTYPE.CULINK) ? UPColors.Specialize : SystemColors.WindowText;
                 cs[3].Alignment = DataGridViewContentAlignment.TopRight;
                 cs[7].BackColor = cs[8].BackColor = UPColors.BackReadOnly;
@@ -425,7 +425,7 @@ namespace UPTX
                 // rule as its background colour.
                 bool[] states = new bool[] { true, false, false, false, false, false, false, true, true };
                 states[3] = (_doType == DOTYPE.CULINK) ? true : (_doType == DOTYPE.CU || _doType == DOTYPE.NCU || _doType == DOTYPE.NX) &&
-                                                                (int?)DONr == 1;
+                                                                DONr == 1;
                 return states;
             }
         }
@@ -451,7 +451,7 @@ namespace UPTX
                 foreach (DOTYPE tcs in Enum.GetValues(typeof(DOTYPE)))
                     t.Add(tcs);
                 // Only column 2 (type) gets combo items, holding every DOTYPE value in enum order.
-                return new object[][] { null, null, t.ConvertAll<object>(x => x).ToArray(), null, null, null, null, null, null };
+                return new object[][] { null, null, t.ToArray(), null, null, null, null, null, null };
             }
         }
         /// <summary>
