@@ -137,7 +137,7 @@ namespace UPTX
                     UpStuff.GetGlobalImageProvider = delegate { return _imageProvider; };
                     UpStuff.GetGlobalIdleProvider = delegate { return _idleProvider; };
                     UpStuff.GetGlobalTempDirectory = delegate { return _tempPath; };
-                    UpStuff.GetGlobalMainUI = delegate { return this as Form; };
+                    UpStuff.GetGlobalMainUI = delegate { return this; };
                 }
                 _msg = UpStuff.GetGlobalMessageHandler();
                 _imageProvider = UpStuff.GetGlobalImageProvider();
@@ -274,7 +274,7 @@ namespace UPTX
                 if (language != null)
                 {
                     Thread.CurrentThread.CurrentUICulture = new CultureInfo(language);
-                    Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo(language); 
+                    Thread.CurrentThread.CurrentCulture = new CultureInfo(language); 
                 }
             }
             InitializeComponent();
@@ -419,7 +419,7 @@ namespace UPTX
             ToolStripMenuItem tsmi = sender as ToolStripMenuItem;
             string category = !string.IsNullOrEmpty(tsmi.Tag as string) ? tsmi.Tag as string : string.Empty;
             string chm = string.Format("{0}\\Doc\\{1}\\{2}\\index.html", Application.StartupPath, category, CultureInfo.CurrentUICulture.Name);
-            string chmdefault = string.Format("#21846106891/105207932555_dovareditor.htm", CultureInfo.CurrentUICulture.Name);
+            string chmdefault = "#21846106891/105207932555_dovareditor.htm";
             HelpWindow.ShowHelp(chm, chmdefault, this);
         }
 
@@ -436,8 +436,8 @@ namespace UPTX
             {
                 msg = ProductName + "\nVersion: ";
                 msg += string.Format("{0} ({1}) x{2}",
-                    "4.8.1.1",
-                    "002".PadLeft(3, '0'),
+                    ver,
+                    "002",
                     Environment.Is64BitProcess ? "64" : "32");
 
                 if (regSoft != null)
@@ -477,7 +477,7 @@ namespace UPTX
         {
             if (dgVars.SelectedRows != null)
             {
-                bool erg = dgVars.SelectedRows.Count > 0;
+                bool rowsSelected = dgVars.SelectedRows.Count > 0;
                 bool isNewRow = true;
                 bool isRef = _varHandler != null ? _varHandler.IsRef : false;
                 bool isCurCellInEditMode = dgVars.CurrentCell != null ? dgVars.CurrentCell.IsInEditMode : false;
@@ -496,31 +496,30 @@ namespace UPTX
                         containsReadonlyCell = true;
                     }
                 }
-                bool mi;
-                contextDel.Enabled = tbDel.Enabled = !_readonly && !isNewRow && (!containsReadonlyCell || erg) && dgVars.SelectedCells.Count > 0 && !isCurCellInEditMode;
+                contextDel.Enabled = tbDel.Enabled = !_readonly && !isNewRow && (!containsReadonlyCell || rowsSelected) && dgVars.SelectedCells.Count > 0 && !isCurCellInEditMode;
                 contextCut.Enabled = contextDel.Enabled;
 
                 contextCopy.Enabled = copyVars.Count > 0;
-                contextPaste.Enabled = !_readonly && (!containsReadonlyCell || erg) && canPaste() && dgVars.SelectedCells.Count > 0;
+                contextPaste.Enabled = !_readonly && (!containsReadonlyCell || rowsSelected) && canPaste() && dgVars.SelectedCells.Count > 0;
 
-                contextAdd.Enabled = tbAdd.Enabled = mi = !_readonly && !isCurCellInEditMode;
-                contextImport.Enabled = tbImp.Enabled = mi = (!isRef || !_varHandler.EditMode) && !isCurCellInEditMode;
-                contextExport.Enabled = tbExp.Enabled = mi = !isRef && !isCurCellInEditMode && _varHandler != null && _varHandler.VarLib.Vars.Count > 0;
+                contextAdd.Enabled = tbAdd.Enabled = !_readonly && !isCurCellInEditMode;
+                contextImport.Enabled = tbImp.Enabled = (!isRef || !_varHandler.EditMode) && !isCurCellInEditMode;
+                contextExport.Enabled = tbExp.Enabled = !isRef && !isCurCellInEditMode && _varHandler != null && _varHandler.VarLib.Vars.Count > 0;
                 if (GetType() == typeof(FormDOVar))
                 {
-                    contextLink.Enabled = tbLink.Enabled = mi = !isCurCellInEditMode && (!isRef || !_varHandler.EditMode);
+                    contextLink.Enabled = tbLink.Enabled = !isCurCellInEditMode && (!isRef || !_varHandler.EditMode);
                 }
-                contextRemLink.Enabled = tbRemLink.Enabled = mi = isRef && !isCurCellInEditMode && (!isRef || !_varHandler.EditMode);
-                contextChangeRef.Enabled = contextEditRef.Enabled = mi = _varHandler != null && _varHandler.IsRef && !_varHandler.EditMode;
+                contextRemLink.Enabled = tbRemLink.Enabled = isRef && !isCurCellInEditMode && (!isRef || !_varHandler.EditMode);
+                contextChangeRef.Enabled = contextEditRef.Enabled = _varHandler != null && _varHandler.IsRef && !_varHandler.EditMode;
                 contextRefresh.Enabled = isRef;
 
-                contextUp.Enabled = tbUp.Enabled = mi = !_readonly & erg && !isNewRow && dgVars.SelectedRows[dgVars.SelectedRows.Count - 1].Index > 0;
-                contextDown.Enabled = tbDown.Enabled = mi = !_readonly & erg && !isNewRow && dgVars.SelectedRows[0].Index < dgVars.Rows.Count - 2;
+                contextUp.Enabled = tbUp.Enabled = !_readonly & rowsSelected && !isNewRow && dgVars.SelectedRows[dgVars.SelectedRows.Count - 1].Index > 0;
+                contextDown.Enabled = tbDown.Enabled = !_readonly & rowsSelected && !isNewRow && dgVars.SelectedRows[0].Index < dgVars.Rows.Count - 2;
 
                 contextEdit.Enabled = !_readonly && !containsReadonlyCell && dgVars.SelectedCells.Count == 1;
 
                 contextSelAll.Enabled = dgVars.Rows.Count > 1;
-                contextInvertSel.Enabled = erg;
+                contextInvertSel.Enabled = rowsSelected;
 
                 contextRefList.Enabled = isRef;
                 contextDeleteDats.Enabled = false;
@@ -892,14 +891,14 @@ namespace UPTX
                 DataGridViewCell cell = dgRow.Cells[e.ColumnIndex];
                 DOVar rowVar = dgRow.Tag as DOVar;
                 bool updateRow = true;
-                bool initalText = false;
+                bool initialText = false;
                 if (rowVar == null)
                 {
                     rowVar = _varHandler.CreateVar();
                     _varHandler.AddVar(rowVar);
                     if (VarHandler.IsRef && VarHandler.EditMode) _refEditModified = true;
                     dgRow.Tag = rowVar;
-                    initalText = true;
+                    initialText = true;
                     updateUI();
                 }
                 if (dgCol.Equals(cDO))
@@ -929,7 +928,7 @@ namespace UPTX
                         else
                         {
                             rowVar.Rename(cell.Value as string);
-                            if (initalText) rowVar.DOName = cell.Value as string;
+                            if (initialText) rowVar.DOName = cell.Value as string;
                         }
                     }
 
@@ -1059,13 +1058,12 @@ namespace UPTX
                 this.ShowIcon = _singleApp;
                 mainmenu.Visible = _singleApp;
                 tbNew.Visible = tbOpen.Visible = tbSave.Visible = tbSepNew.Visible = _singleApp;
-                bool mi;
-                contextImport.Visible = tbImp.Visible = contextLink.Visible = tbLink.Visible = contextRemLink.Visible = tbRemLink.Visible = mi = !_singleApp;
-                contextExport.Visible = tbExp.Visible = mi = false;
-                contextSepChangeRef.Visible = contextChangeRef.Visible = contextEditRef.Visible = contextRefList.Visible = mi = !_singleApp;
-                contextDeleteDats.Visible = contextSepData.Visible = mi = false;
-                cDO.Visible = cUsed.Visible = mi = false;
-                cAX.Visible = tbAx.Visible = tbSepAx.Visible = mi = false;
+                contextImport.Visible = tbImp.Visible = contextLink.Visible = tbLink.Visible = contextRemLink.Visible = tbRemLink.Visible = !_singleApp;
+                contextExport.Visible = tbExp.Visible = false;
+                contextSepChangeRef.Visible = contextChangeRef.Visible = contextEditRef.Visible = contextRefList.Visible = !_singleApp;
+                contextDeleteDats.Visible = contextSepData.Visible = false;
+                cDO.Visible = cUsed.Visible = false;
+                cAX.Visible = tbAx.Visible = tbSepAx.Visible = false;
             }
         }
 
@@ -1378,7 +1376,7 @@ namespace UPTX
 
             using (UpCursor.WaitCursor)
             {
-                bool locked = false;
+                bool exported = false;
                 if (_singleApp)
                 {
                     Unlock();
@@ -1387,14 +1385,14 @@ namespace UPTX
                 {
                     UMru.MruAdd(UPTX.Properties.Settings.Default, UPTX.Properties.Settings.Default.MruOpen, filename);
                     UPTX.Properties.Settings.Default.DirectoryForUvdFiles = Path.GetDirectoryName(filename);
-                    locked = true;
+                    exported = true;
 
                 }
                 if (_singleApp)
                 {
                     Lock(filename);
                 }
-                return locked;
+                return exported;
             }
         }
 
