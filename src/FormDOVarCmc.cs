@@ -294,7 +294,7 @@ namespace UPTX
 
             foreach (object dor in Enum.GetValues(typeof(DOTYPE)))
             {
-                cType.Items.Add((DOTYPE)dor);
+                cType.Items.Add(dor);
             }
 
             contextRefList.DropDown = contextExtJob;

@@ -400,7 +400,7 @@ namespace UPTX
         private void _uzContentHandler_Abort(object sender, EventArgs e)
         {
             CurrentFileEntry.USize = 0;
-            CurrentFileEntry.LWrite = System.DateTime.MinValue;
+            CurrentFileEntry.LWrite = DateTime.MinValue;
             this.VarLib.Clear();
             this.SetModified();
         }
@@ -422,7 +422,7 @@ namespace UPTX
             // ignored.
             if (this.CurrentFileEntry != null && !this.EditMode)
             {
-                if (System.IO.File.Exists(CurrentFileEntry.FullName))
+                if (File.Exists(CurrentFileEntry.FullName))
                 {
                     FileEntry f = UzEntryFactory.Instance.CreateFileEntry(CurrentFileEntry.FullName) as FileEntry;
 
@@ -438,10 +438,10 @@ namespace UPTX
                     // A missing file is marked by size 0 and DateTime.MinValue. Checking for that
                     // marker first means repeated delete or rename events clear the variables only
                     // once.
-                    if (CurrentFileEntry.USize != 0 || CurrentFileEntry.LWrite != System.DateTime.MinValue)
+                    if (CurrentFileEntry.USize != 0 || CurrentFileEntry.LWrite != DateTime.MinValue)
                     {
                         CurrentFileEntry.USize = 0;
-                        CurrentFileEntry.LWrite = System.DateTime.MinValue;
+                        CurrentFileEntry.LWrite = DateTime.MinValue;
 
                         this.VarLib.Clear();
                         this.SetModified();
